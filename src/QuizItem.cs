@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class QuizItem : MonoBehaviour
+{
+    //Solved mark of the grid item
+    public GameObject Answered;
+}
