@@ -6,8 +6,7 @@ using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// One puzzle: its picture, an answer slot for each letter of the word and the letter buttons
-/// the player spells it from.
+/// One puzzle: its picture, an answer slot a letter of the word, and letter buttons to spell it.
 /// </summary>
 public class Game : MonoBehaviour
 {
@@ -30,8 +29,8 @@ public class Game : MonoBehaviour
     int dbLevel;
     string word;
     GameObject[] slots = new GameObject[0];
-    GameObject[] filledBy = new GameObject[0];
-    bool[] revealed = new bool[0];
+    GameObject[] filledBy;
+    bool[] revealed;
     List<GameObject> letters = new List<GameObject>();
     System.Random random = new System.Random();
 
@@ -39,11 +38,10 @@ public class Game : MonoBehaviour
     {
         this.db = db;
         this.dbLevel = dbLevel;
-        Word_Database database = categories.Cats[db].Databases;
-        picture.sprite = database.image[dbLevel];
+        picture.sprite = categories.Cats[db].Databases.image[dbLevel];
 
-        //One slot a letter; "/" gets none
-        word = database.words_List[dbLevel].Replace("/", "").ToUpper();
+        //"/" gets no slot
+        word = categories.Cats[db].Databases.words_List[dbLevel].Replace("/", "").ToUpper();
         slots = new GameObject[word.Length];
         filledBy = new GameObject[word.Length];
         revealed = new bool[word.Length];
@@ -80,12 +78,11 @@ public class Game : MonoBehaviour
     void PlaceLetter(GameObject letter)
     {
         int i = Array.IndexOf(filledBy, null);
-        if (i < 0)
+        if (i >= 0)
         {
-            return;
+            Fill(i, letter);
+            CheckAnswer();
         }
-        Fill(i, letter);
-        CheckAnswer();
     }
 
     void Fill(int i, GameObject letter)
@@ -98,23 +95,21 @@ public class Game : MonoBehaviour
     //Give the slot's letter back to its button; a revealed letter stays
     void TakeBack(int i)
     {
-        if (filledBy[i] == null || revealed[i])
+        if (filledBy[i] != null && !revealed[i])
         {
-            return;
+            filledBy[i].SetActive(true);
+            filledBy[i] = null;
+            slots[i].GetComponent<Text>().text = "";
         }
-        filledBy[i].SetActive(true);
-        filledBy[i] = null;
-        slots[i].GetComponent<Text>().text = "";
     }
 
-    //Solved once every slot is filled and they spell the word
+    //Solved once the slots spell the word
     void CheckAnswer()
     {
-        if (filledBy.Contains(null) || string.Concat(slots.Select(s => s.GetComponent<Text>().text)) != word)
+        if (string.Concat(slots.Select(s => s.GetComponent<Text>().text)) != word)
         {
             return;
         }
-
         // The key format must match the one in Categories.GetProgress.
         string key = "Cat_" + categories.Cats[db].Databases.gameObject.name + "_Level_" + dbLevel;
         bool firstTime = PlayerPrefs.GetInt(key) != 1;
@@ -155,19 +150,16 @@ public class Game : MonoBehaviour
         if (i >= 0)
         {
             Reveal(i);
+            CheckAnswer();
         }
-        CheckAnswer();
     }
 
     public void HelperSolve()
     {
         Pay(economy.coinsToSolveWord);
-        for (int i = 0; i < word.Length; i++)
+        for (int i = Array.IndexOf(revealed, false); i >= 0; i = Array.IndexOf(revealed, false))
         {
-            if (!revealed[i])
-            {
-                Reveal(i);
-            }
+            Reveal(i);
         }
         CheckAnswer();
     }

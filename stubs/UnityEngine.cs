@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which is not rebuilt: only the members that the scripts and the
-// start call. Objects live in one scene of root transforms; there is no rendering or frame loop.
+// start call. There is no rendering or frame loop.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,20 +13,16 @@ namespace UnityEngine
     {
         public string name { get; set; }
 
-        //Copies a GameObject with its children and components; references into the copied
-        //hierarchy point at the copies, and each copied event gets listeners of its own
+        //Copies a GameObject with its children and components; public fields into the copied
+        //hierarchy point at the copies, and each copied event has listeners of its own
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<Object, Object>();
             GameObject copy = Copy((GameObject)original, original.name + "(Clone)", map);
             foreach (Component component in map.Values.OfType<Component>())
-                for (Type type = component.GetType(); type != typeof(Object); type = type.BaseType)
-                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        object value = field.GetValue(component);
-                        if (value is Object target && map.TryGetValue(target, out Object mapped)) field.SetValue(component, mapped);
-                        if (value is UnityEvent) field.SetValue(component, new UnityEvent());
-                    }
+                foreach (FieldInfo field in component.GetType().GetFields())
+                    if (field.GetValue(component) is Object target && map.ContainsKey(target)) field.SetValue(component, map[target]);
+                    else if (field.FieldType == typeof(UnityEvent)) field.SetValue(component, new UnityEvent());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy;
@@ -130,7 +126,6 @@ namespace UnityEngine
 
         internal void Detach() => (_parent?.children ?? roots).Remove(this);
 
-        //Looks a descendant up through child names, such as "Progress/Answered"
         public Transform Find(string path) =>
             path.Split('/').Aggregate(this, (t, part) => t?.children.FirstOrDefault(c => c.gameObject.name == part));
 
@@ -158,7 +153,7 @@ namespace UnityEngine
         public HeaderAttribute(string header) { }
     }
 
-    //Kept in a plain text file in the working folder, so a later launch reads what an earlier one saved
+    //Kept in a text file in the working folder, so a later launch reads what an earlier one saved
     public static class PlayerPrefs
     {
         const string path = "PlayerPrefs.txt";
