@@ -30,7 +30,7 @@ public static class Program
         if (!g.activeSelf) return;
         string text = g.GetComponent<Text>()?.text ?? g.GetComponent<TextMeshProUGUI>()?.text;
         Image image = g.GetComponent<Image>();
-        string line = (text != null ? " \"" + text + "\"" : "") + (image != null ? " picture:" + image.sprite?.name : "")
+        string line = (text != null ? " \"" + text + "\"" : "") + (image != null ? " picture:" + (image.sprite?.name ?? "none") : "")
             + (image?.fillAmount < 1 ? " fill:" + Math.Round(image.fillAmount, 2) : "");
         if (g.GetComponent<Button>() != null) Console.WriteLine(new string(' ', 2 * depth) + "[" + g.name + "]" + line);
         else if (line != "") Console.WriteLine(new string(' ', 2 * depth) + g.name + line);

@@ -101,9 +101,11 @@ public static class Scene
         gallery.Wrapper = Make("Wrapper", gallery.gameObject);
         gallery.item = galleryPrefab;
 
+        //As in the engine, an exception is logged and the other scripts go on
         foreach (string message in new[] { "Awake", "Start" })
             foreach (MonoBehaviour behaviour in behaviours)
-                behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(behaviour, null);
+                try { behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(behaviour, null); }
+                catch (TargetInvocationException e) { Debug.Log(behaviour.GetType().Name + "." + message + ": " + e.InnerException.Message); }
     }
 
     //Presses the Button on the active object of that name
