@@ -78,7 +78,7 @@ public class Categories : SerializedMonoBehaviour {
          for(int i = 0; i < numquiz; i++){
     
              //Get the Saved number of Solved Quiz in the Category
-             int levelSolved = PlayerPrefs.GetInt("Cat_" + Cats[db].Databases.gameObject.name.ToString() + "_Level_" + i);
+             int levelSolved = PlayerPrefs.GetInt("Cat_" + Cats[db].Databases.gameObject.name + "_Level_" + i);
     
              //Increment the Numsolve if .. levelSolved is Solve
              if(levelSolved == 1){
@@ -87,7 +87,7 @@ public class Categories : SerializedMonoBehaviour {
          }
     
          //Set the Percentage of Solved Quiz in teh Category
-         percent = ((float)numsolved / (float)numquiz) * 1f;
+         percent = numsolved / numquiz;
      }
 
      //Loop to get the Number of Category Exist in the Game
@@ -97,7 +97,7 @@ public class Categories : SerializedMonoBehaviour {
          for(int i = 0; i < Cats.Count; i++){
     
              //Create a Category Item Based on the Number of Category
-             CategoryItems[i] = Instantiate(CategoryPrefab.gameObject, transform.position, transform.rotation) as GameObject;
+             CategoryItems[i] = Instantiate(CategoryPrefab.gameObject, transform.position, transform.rotation);
              // Assigning parent keeps the world transform, so scale and position are reset to
              // local values under the container.
              CategoryItems[i].transform.parent = CategoryContainer.transform;
@@ -171,7 +171,7 @@ public class Categories : SerializedMonoBehaviour {
          for(int i = 0; i < size; i++){
              
             //Create Gallery Item based on Size
-            GalleryItems[i] = Instantiate(GalleryPrefab.gameObject, transform.position, transform.rotation) as GameObject;
+            GalleryItems[i] = Instantiate(GalleryPrefab.gameObject, transform.position, transform.rotation);
             GalleryItems[i].transform.parent = GalleryContent.transform;
             GalleryItems[i].transform.localScale = new Vector3(1, 1, 1);
             GalleryItems[i].transform.localPosition = new Vector3(1, 1, 0);
@@ -207,7 +207,7 @@ public class Categories : SerializedMonoBehaviour {
         //Check the Level based on the Number in Index
         int CatNum = PlayerPrefs.GetInt("InCategory");
         // This key format must match the one in GetProgress.
-        int levelSolved = PlayerPrefs.GetInt("Cat_"+ Cats[CatNum].Databases.gameObject.name.ToString() + "_Level_" + index);
+        int levelSolved = PlayerPrefs.GetInt("Cat_"+ Cats[CatNum].Databases.gameObject.name + "_Level_" + index);
 
         //Set the Click For Won Level
         if(levelSolved == 1){

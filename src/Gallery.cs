@@ -36,7 +36,7 @@ public class Gallery : MonoBehaviour
         }
         for(int i = startval; i < lvl; i++)
         {
-            GameObject g = Instantiate(item, transform.position, transform.rotation) as GameObject;
+            GameObject g = Instantiate(item, transform.position, transform.rotation);
             // false keeps the prefab's local layout under the UI parent instead of its world
             // transform.
             g.transform.SetParent(Wrapper.transform, false);

@@ -67,7 +67,7 @@ public class Game : MonoBehaviour
 
     GameObject Create(GameObject prefab, GameObject container, string name, string text)
     {
-        GameObject g = Instantiate(prefab, container.transform.position, container.transform.rotation) as GameObject;
+        GameObject g = Instantiate(prefab, container.transform.position, container.transform.rotation);
         g.transform.SetParent(container.transform, false);
         g.name = name;
         g.GetComponent<Text>().text = text;

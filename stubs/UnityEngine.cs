@@ -15,17 +15,17 @@ namespace UnityEngine
 
         //Copies a GameObject with its children and components; public fields into the copied
         //hierarchy point at the copies, and each copied event has listeners of its own
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            GameObject copy = Copy((GameObject)original, original.name + "(Clone)", map);
+            GameObject copy = Copy(original as GameObject, original.name + "(Clone)", map);
             foreach (Component component in map.Values.OfType<Component>())
                 foreach (FieldInfo field in component.GetType().GetFields())
                     if (field.GetValue(component) is Object target && map.ContainsKey(target)) field.SetValue(component, map[target]);
                     else if (field.FieldType == typeof(UnityEvent)) field.SetValue(component, new UnityEvent());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
+            return copy as T;
         }
 
         static GameObject Copy(GameObject original, string name, Dictionary<Object, Object> map)
