@@ -22,9 +22,7 @@ public class Win : MonoBehaviour
     {
 
         // dbLevel is zero-based while the label is one-based, so dbLevel 4 shows "LEVEL 5".
-        int _levelindex = dbLevel + 1;
-
-        level.text = "LEVEL " + _levelindex.ToString();
+        level.text = "LEVEL " + (dbLevel + 1);
 
 
         string ques = GetCat.Cats[db].Databases.words_List[dbLevel];
@@ -34,10 +32,6 @@ public class Win : MonoBehaviour
         questiontitle.text = ques;
 
         GetCat.CheckWin(dbLevel);
-
-        int looplevel;
-
-        looplevel = PlayerPrefs.GetInt("Cat_" + GetCat.Cats[db].Databases.gameObject.name + "_Level_" + dbLevel);
 
 
 
